@@ -82,6 +82,11 @@ namespace Valtanix.Serialization.Json.Tests
         }
     }
 
+    public class Letter
+    {
+        public char letter;
+    }
+
     public class SerializationTests
     {
         [Fact]
@@ -113,6 +118,15 @@ namespace Valtanix.Serialization.Json.Tests
 
             // Every field read back is written again as it was.
             Assert.Equal(json, Json.SerializeToString(Json.DeserializeFromString<Pet>(json)));
+        }
+
+        [Fact]
+        public void CharIsWrittenAsItsCodeAndReadBack()
+        {
+            string json = Json.SerializeToString(new Letter { letter = 'Q' });
+
+            Assert.Equal("{\"letter\":\"81\"}", json);
+            Assert.Equal('Q', Json.DeserializeFromString<Letter>(json).letter);
         }
     }
 }
