@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Text;
+using Valtanix.Data;
 using UnityEngine;
 using Xunit;
 
@@ -87,6 +90,62 @@ namespace Valtanix.Serialization.Json.Tests
         public char letter;
     }
 
+    public class Salmon : Fish
+    {
+    }
+
+    public class Carrot : IFood
+    {
+    }
+
+    public class Grid
+    {
+        public int[,] cells;
+        public int[][] rows;
+    }
+
+    public class Inventory
+    {
+        public Dictionary<string, int> counts;
+        public Dictionary<int, Owner> owners;
+    }
+
+    public class Badge
+    {
+        [SerializeToJsonAs(Alias = "display_name")]
+        public string name;
+    }
+
+    public class Celsius : ICustomJsonSerialization
+    {
+        public int degrees;
+
+        public PropertyTree Serialize()
+        {
+            var propertyTree = new PropertyTree();
+            propertyTree.AddProperty("fahrenheit", (degrees * 9 / 5 + 32).ToString());
+            return propertyTree;
+        }
+
+        public void Deserialize(PropertyTree propertyTree)
+        {
+            degrees = (int.Parse(propertyTree.GetProperty("fahrenheit")) - 32) * 5 / 9;
+        }
+    }
+
+    public class Counter : IDeserializationCallback
+    {
+        public int count;
+
+        [NonSerialized]
+        public int doubled;
+
+        public void OnDeserialization(object sender)
+        {
+            doubled = count * 2;
+        }
+    }
+
     public class SerializationTests
     {
         [Fact]
@@ -127,6 +186,89 @@ namespace Valtanix.Serialization.Json.Tests
 
             Assert.Equal("{\"letter\":\"81\"}", json);
             Assert.Equal('Q', Json.DeserializeFromString<Letter>(json).letter);
+        }
+
+        [Fact]
+        public void ObjectGoesToAPropertyTreeAndBack()
+        {
+            var propertyTree = Json.SerializeToPropertyTree(new Pet { owner = new Owner { name = "Ann" }, toys = new List<string> { "ball" } });
+
+            Assert.Equal("Ann", (string)propertyTree.GetProperty("owner/name"));
+            Assert.Equal("ball", (string)propertyTree.GetProperty("toys/0"));
+
+            var pet = Json.DeserializeFromPropertyTree<Pet>(propertyTree);
+            Assert.Equal("Ann", pet.owner.name);
+            Assert.Equal(new List<string> { "ball" }, pet.toys);
+        }
+
+        [Fact]
+        public void MultiDimensionalAndJaggedArraysAreReadBack()
+        {
+            string json = Json.SerializeToString(new Grid { cells = new[,] { { 1, 2 }, { 3, 4 } }, rows = new[] { new[] { 5 }, new[] { 6, 7 } } });
+            Assert.Equal("{\"cells\":[[1,2],[3,4]],\"rows\":[[5],[6,7]]}", json);
+
+            var grid = Json.DeserializeFromString<Grid>(json);
+            Assert.Equal(new[,] { { 1, 2 }, { 3, 4 } }, grid.cells);
+            Assert.Equal(new[] { 6, 7 }, grid.rows[1]);
+        }
+
+        [Fact]
+        public void DictionariesOfValuesAndOfObjectsAreReadBack()
+        {
+            var inventory = new Inventory
+            {
+                counts = new Dictionary<string, int> { { "apples", 3 } },
+                owners = new Dictionary<int, Owner> { { 7, new Owner { name = "Ann" } } }
+            };
+            string json = Json.SerializeToString(inventory);
+            Assert.Equal("{\"counts\":{\"apples\":3},\"owners\":{\"7\":{\"name\":\"Ann\"}}}", json);
+
+            var readBack = Json.DeserializeFromString<Inventory>(json);
+            Assert.Equal(3, readBack.counts["apples"]);
+            Assert.Equal("Ann", readBack.owners[7].name);
+        }
+
+        [Fact]
+        public void InstanceTypeIsWrittenForInterfaceFieldsAndChoosesOnlyEncodedSubclasses()
+        {
+            Assert.Contains("\"food\":{\"core_InstanceType\":\"Valtanix.Serialization.Json.Tests.Carrot\"}", Json.SerializeToString(new Pet { food = new Carrot() }));
+
+            Assert.IsType<Salmon>(Json.DeserializeFromString<Fish>(Json.SerializeToString(new Salmon())));
+            Assert.IsType<Animal>(Json.DeserializeFromString(typeof(Animal), "{\"core_InstanceType\":\"Valtanix.Serialization.Json.Tests.Pet\"}"));
+        }
+
+        [Fact]
+        public void AliasIsWrittenAndReadBack()
+        {
+            string json = Json.SerializeToString(new Badge { name = "Ann" });
+
+            Assert.Equal("{\"display_name\":\"Ann\"}", json);
+            Assert.Equal("Ann", Json.DeserializeFromString<Badge>(json).name);
+        }
+
+        [Fact]
+        public void CustomSerializationIsUsedBothWays()
+        {
+            string json = Json.SerializeToString(new Celsius { degrees = 100 });
+
+            Assert.Equal("{\"fahrenheit\":212}", json);
+            Assert.Equal(100, Json.DeserializeFromString<Celsius>(json).degrees);
+        }
+
+        [Fact]
+        public void DeserializationCallbackRunsAfterReading()
+        {
+            Assert.Equal(4, Json.DeserializeFromString<Counter>("{\"count\":2}").doubled);
+        }
+
+        [Fact]
+        public void PostPayloadHoldsTheObjectsJsonAsUtf8()
+        {
+            var payload = JsonPayload.CreatePostFromObject(new Owner { name = "Zoë" });
+
+            Assert.Equal("application/json", payload.ContentType);
+            Assert.Equal("POST", payload.DefaultMethod);
+            Assert.Equal(Encoding.UTF8.GetBytes("{\"name\":\"Zoë\"}"), payload.BinaryData);
         }
     }
 }
