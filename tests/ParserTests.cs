@@ -14,6 +14,7 @@ namespace Valtanix.Serialization.Json.Tests
             Assert.Equal("a \"quoted\" / path", (string)propertyTree.GetProperty("title"));
             Assert.Equal("2", (string)propertyTree.GetProperty("items/1/id"));
             Assert.True(propertyTree.GetPropertyTree("items").HasSequentialLayout);
+            Assert.Equal("\u00e9\u0001", (string)Json.GetPropertyTreeFromJson("{\"v\":\"\\u00E9\\u0001\"}").GetProperty("v"));
             Assert.Equal(json, Json.GetJsonFromPropertyTree(propertyTree));
         }
 
