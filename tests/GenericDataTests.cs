@@ -102,7 +102,7 @@ namespace Valtanix.Serialization.Json.Tests
             Assert.Equal(SerializationSupport.None, JsonUtility.GetSerializationSupportForField(typeof(Inventory).GetField("counts")));
             Assert.Empty(JsonUtility.GetCorePropertySourceFieldsForType(typeof(Inventory)));
 
-            Assert.Equal(new[] { "species", "legs", "age", "weight", "vaccinated", "name", "mood", "born", "scores", "toys", "home", "owner", "previousOwner", "food", "secret", "nickname" },
+            Assert.Equal(new[] { "species", "legs", "age", "weight", "vaccinated", "name", "mood", "born", "scores", "toys", "home", "owner", "previousOwner", "food", "chip", "secret", "nickname" },
                          JsonUtility.GetSerializableFields(typeof(Pet)).Select(f => f.Name));
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Text;
 using Valtanix.Data;
@@ -10,7 +11,7 @@ using Xunit;
 
 namespace Valtanix.Serialization.Json.Tests
 {
-    public enum Mood
+    public enum Mood : byte
     {
         Calm,
         Angry
@@ -59,6 +60,7 @@ namespace Valtanix.Serialization.Json.Tests
         public Owner owner;
         public Owner previousOwner;
         public IFood food;
+        public int? chip;
 
         [SerializeField]
         private int secret;
@@ -102,6 +104,7 @@ namespace Valtanix.Serialization.Json.Tests
     {
         public int[,] cells;
         public int[][] rows;
+        public int?[] marks;
     }
 
     public class Inventory
@@ -164,7 +167,8 @@ namespace Valtanix.Serialization.Json.Tests
                 toys = new List<string> { "ball" },
                 home = new Point { x = 1, y = 2 },
                 owner = new Owner { name = "Ann" },
-                food = new Fish { grams = 50 }
+                food = new Fish { grams = 50 },
+                chip = 900
             };
 
             string json = Json.SerializeToString(pet);
@@ -172,11 +176,23 @@ namespace Valtanix.Serialization.Json.Tests
             Assert.Equal("{\"species\":\"cat\",\"legs\":4,\"age\":3,\"weight\":4.5,\"vaccinated\":true,\"name\":\"Tom \\\"the\\\" cat\"," +
                          "\"mood\":1,\"born\":\"05/17/2020 08:30:00\",\"scores\":[1,2],\"toys\":[\"ball\"],\"home\":{\"x\":1,\"y\":2}," +
                          "\"owner\":{\"name\":\"Ann\"},\"previousOwner\":null," +
-                         "\"food\":{\"core_InstanceType\":\"Valtanix.Serialization.Json.Tests.Fish\",\"grams\":50}," +
+                         "\"food\":{\"core_InstanceType\":\"Valtanix.Serialization.Json.Tests.Fish\",\"grams\":50},\"chip\":900," +
                          "\"secret\":5,\"nickname\":\"Tommy\"}", json);
 
-            // Every field read back is written again as it was.
-            Assert.Equal(json, Json.SerializeToString(Json.DeserializeFromString<Pet>(json)));
+            // Every field read back is written again as it was, also where dates are written day first.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(json, Json.SerializeToString(Json.DeserializeFromString<Pet>(json)));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            // A base class's private field is read back too.
+            Assert.Contains("\"legs\":3", Json.SerializeToString(Json.DeserializeFromString<Pet>("{\"legs\":3}")));
         }
 
         [Fact]
@@ -204,28 +220,35 @@ namespace Valtanix.Serialization.Json.Tests
         [Fact]
         public void MultiDimensionalAndJaggedArraysAreReadBack()
         {
-            string json = Json.SerializeToString(new Grid { cells = new[,] { { 1, 2 }, { 3, 4 } }, rows = new[] { new[] { 5 }, new[] { 6, 7 } } });
-            Assert.Equal("{\"cells\":[[1,2],[3,4]],\"rows\":[[5],[6,7]]}", json);
+            string json = Json.SerializeToString(new Grid { cells = new[,] { { 1, 2 }, { 3, 4 } }, rows = new[] { new[] { 5 }, new[] { 6, 7 } }, marks = new int?[] { 8, null } });
+            Assert.Equal("{\"cells\":[[1,2],[3,4]],\"rows\":[[5],[6,7]],\"marks\":[8,null]}", json);
 
             var grid = Json.DeserializeFromString<Grid>(json);
             Assert.Equal(new[,] { { 1, 2 }, { 3, 4 } }, grid.cells);
             Assert.Equal(new[] { 6, 7 }, grid.rows[1]);
+            Assert.Equal(new int?[] { 8, null }, grid.marks);
         }
 
         [Fact]
-        public void DictionariesOfValuesAndOfObjectsAreReadBack()
+        public void ListsAndDictionariesOfValuesAndOfObjectsAreReadBack()
         {
             var inventory = new Inventory
             {
                 counts = new Dictionary<string, int> { { "apples", 3 } },
-                owners = new Dictionary<int, Owner> { { 7, new Owner { name = "Ann" } } }
+                owners = new Dictionary<int, Owner> { { 7, new Owner { name = "Ann" } }, { 8, null } }
             };
             string json = Json.SerializeToString(inventory);
-            Assert.Equal("{\"counts\":{\"apples\":3},\"owners\":{\"7\":{\"name\":\"Ann\"}}}", json);
+            Assert.Equal("{\"counts\":{\"apples\":3},\"owners\":{\"7\":{\"name\":\"Ann\"},\"8\":null}}", json);
 
             var readBack = Json.DeserializeFromString<Inventory>(json);
             Assert.Equal(3, readBack.counts["apples"]);
             Assert.Equal("Ann", readBack.owners[7].name);
+            Assert.Null(readBack.owners[8]);
+
+            // Null entries keep their place in a list
+            var owners = Json.DeserializeFromString<List<Owner>>("[{\"name\":\"Ann\"},null]");
+            Assert.Equal("Ann", owners[0].name);
+            Assert.Null(owners[1]);
         }
 
         [Fact]
