@@ -8,11 +8,21 @@ namespace Valtanix.Serialization.Json.Tests
     public class Shelter : IGenericDataProvider
     {
         public int count = 2;
+        public string name;
         public IFood food;
         public List<IFood> meals;
 
         [GenericObject]
         public Owner keeper;
+
+        [GenericObject]
+        public bool open;
+
+        [GenericObject]
+        public Mood mood;
+
+        public Owner owner;
+        public int[] counts;
 
         public Shelter(PropertyTree genericData)
         {
@@ -60,20 +70,36 @@ namespace Valtanix.Serialization.Json.Tests
 
             string json = Json.SerializeToString(new Shelter(genericData) { keeper = new Owner { name = "ignored" } });
 
-            Assert.Equal("{\"count\":2,\"food\":{\"core_InstanceType\":\"" + FishType + "\",\"grams\":50}," +
+            // Fields the data has no value for are written as their default or null
+            Assert.Equal("{\"count\":2,\"name\":null,\"food\":{\"core_InstanceType\":\"" + FishType + "\",\"grams\":50}," +
                          "\"meals\":[{\"core_InstanceType\":\"" + FishType + "\",\"grams\":1}]," +
-                         "\"keeper\":{\"core_InstanceType\":\"Valtanix.Serialization.Json.Tests.Owner\",\"name\":\"Ann\"}}", json);
+                         "\"keeper\":{\"core_InstanceType\":\"Valtanix.Serialization.Json.Tests.Owner\",\"name\":\"Ann\"}," +
+                         "\"open\":false,\"mood\":0,\"owner\":null,\"counts\":null}", json);
+
+            Assert.Contains("\"meals\":[null]", Json.SerializeToString(new Shelter(new PropertyTree()) { meals = new List<IFood> { null } }));
         }
 
         [Fact]
-        public void ProviderDataIsFilledFromListElements()
+        public void ProviderDataIsFilledFromAnObjectAndWrittenBack()
         {
-            var shelter = new Shelter(new PropertyTree()) { meals = new List<IFood> { new Fish { grams = 1 } } };
+            var shelter = new Shelter(new PropertyTree())
+            {
+                food = new Fish { grams = 2 },
+                meals = new List<IFood> { new Fish { grams = 1 } },
+                keeper = new Owner { name = "Ann" },
+                open = true
+            };
 
             JsonSerializer.FillGenericDataForObject(shelter, shelter, null);
 
             Assert.Equal(FishType, (string)shelter.GenericData.GetProperty("meals/0/core_InstanceType"));
             Assert.Equal("1", (string)shelter.GenericData.GetProperty("meals/0/grams/core_InstanceValue"));
+
+            // Unity keeps none of the generic fields: they are written from the data alone
+            Assert.Equal("{\"count\":2,\"name\":null,\"food\":{\"core_InstanceType\":\"" + FishType + "\",\"grams\":2}," +
+                         "\"meals\":[{\"core_InstanceType\":\"" + FishType + "\",\"grams\":1}]," +
+                         "\"keeper\":{\"core_InstanceType\":\"Valtanix.Serialization.Json.Tests.Owner\",\"name\":\"Ann\"}," +
+                         "\"open\":true,\"mood\":\"Calm\",\"owner\":null,\"counts\":[]}", Json.SerializeToString(new Shelter(shelter.GenericData)));
         }
 
         [Fact]
@@ -82,7 +108,7 @@ namespace Valtanix.Serialization.Json.Tests
             var food = new GenericObjectNode { propertyGuid = "1", path = "food", type = FishType };
             food.children.Add(new GenericObjectNodeChild { name = "grams", propertyGuid = "2" });
             var grams = new GenericObjectNode { propertyGuid = "2", value = "50", type = "System.Int32" };
-            var notes = new GenericObjectNode { propertyGuid = "3", path = "notes", value = "{\"text\":\"hi\"}" };
+            var notes = new GenericObjectNode { propertyGuid = "3", path = "box/notes", value = "{\"text\":\"hi\"}" };
 
             var provider = new LegacyShelter();
             provider.RootGenericObjects.AddRange(new[] { food, notes });
@@ -91,7 +117,7 @@ namespace Valtanix.Serialization.Json.Tests
             var propertyTree = LegacyGenericDataConverter.ConvertLegacyGenericDataToContainer(provider);
 
             Assert.Equal("{\"food\":{\"core_InstanceType\":\"" + FishType + "\",\"grams\":{\"core_InstanceValue\":50,\"core_InstanceType\":\"System.Int32\"}}," +
-                         "\"notes\":{\"text\":{\"core_InstanceValue\":\"hi\"}}}", Json.GetJsonFromPropertyTree(propertyTree));
+                         "\"box\":{\"notes\":{\"text\":{\"core_InstanceValue\":\"hi\"}}}}", Json.GetJsonFromPropertyTree(propertyTree));
         }
 
         [Fact]
